@@ -40,7 +40,7 @@ namespace MWDB_com
                 using (StreamWriter spc = File.CreateText("inhaber.xml"))
                 {
                     spc.WriteLine("<inhaber_id>");
-                    spc.WriteLine("\t<Daten id=\"{0}-{1}{2}\"/>", idNummerIn, idNummerInR1, idNummerInR2);
+                    spc.WriteLine("\t<Daten id=\"{0}-{1}-{2}\"/>", idNummerIn, idNummerInR1, idNummerInR2);
                     spc.WriteLine("</inhaber_id>");
                 }
 
@@ -109,7 +109,7 @@ namespace MWDB_com
 
             // Dateiausgabe Stapel
 
-            string dateiNameWasSoll = "dataXMLDB\\" + buchNameIn + "_" + buchBandIn + ".xml";
+            string dateiNameWasSoll = Path.Combine("dataXMLDB", buchNameIn + "_" + buchBandIn + ".xml");
             try
             {
                 using (StreamWriter ausgabe = File.CreateText(dateiNameWasSoll))
@@ -141,7 +141,7 @@ namespace MWDB_com
             }
             catch
             {
-                Console.WriteLine("System Fehler: Datei konte nicht geschriben werden. Warscheinlich ist der Standart Ordenr nicht Verfügbar (\"datenXMLDB\") Bitte Prüfen");
+                Console.WriteLine("System Fehler: Datei konte nicht geschriben werden. Warscheinlich ist der Standart Ordenr nicht Verfügbar (\"dataXMLDB\") Bitte Prüfen");
             }
 
             Console.WriteLine("zum benden belibinge Taste Betitigen");
