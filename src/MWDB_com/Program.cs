@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.IO;
+using System.Security;
 
 namespace MWDB_com
 {
@@ -110,6 +111,21 @@ namespace MWDB_com
             // Dateiausgabe Stapel
 
             string dateiNameWasSoll = Path.Combine("dataXMLDB", buchNameIn + "_" + buchBandIn + ".xml");
+
+            // Eingaben für das XML maskieren (&, <, > und Anführungszeichen), der Dateiname bleibt wie eingegeben
+            extenIDIn = SecurityElement.Escape(extenIDIn);
+            inhaberIDIn = SecurityElement.Escape(inhaberIDIn);
+            buchNameIn = SecurityElement.Escape(buchNameIn);
+            buchBandIn = SecurityElement.Escape(buchBandIn);
+            buchDoppelBandIn = SecurityElement.Escape(buchDoppelBandIn);
+            buchISBN10In = SecurityElement.Escape(buchISBN10In);
+            buchISBN13In = SecurityElement.Escape(buchISBN13In);
+            buchPreisIn = SecurityElement.Escape(buchPreisIn);
+            buchVerlagIn = SecurityElement.Escape(buchVerlagIn);
+            buchTypIn = SecurityElement.Escape(buchTypIn);
+            buchBildDateiNameIn = SecurityElement.Escape(buchBildDateiNameIn);
+            buchStandortIn = SecurityElement.Escape(buchStandortIn);
+
             try
             {
                 using (StreamWriter ausgabe = File.CreateText(dateiNameWasSoll))

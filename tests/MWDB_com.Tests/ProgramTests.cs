@@ -16,7 +16,7 @@ namespace MWDB_com.Tests
         readonly string ordner = Directory.CreateTempSubdirectory("mwdb_").FullName;
 
         // Exten ID, Name, Band, Doppelband, ISBN 10, ISBN 13, Preis, Verlag, Typ, Standort, Bild, Inhaber ID, Taste zum beenden
-        const string bandAntworten = "E1\nNaruto\n1\nneine\n3551762000\n9783551762009\n5.00\nCarlsen\nShonen\nRegal\nnaruto1.jpg\n11-22-33\n\n";
+        const string bandAntworten = "E1\nNaruto\n1\nneine\n3551762000\n9783551762009\n5.00\nEgmont Manga & Anime\nShonen\nRegal\nnaruto1.jpg\n11-22-33\n\n";
 
         string Starte(string eingaben)
         {
@@ -53,6 +53,7 @@ namespace MWDB_com.Tests
             Assert.Equal("1", doc.SelectSingleNode("/manga-home-editor/buch/band").InnerText);
             Assert.Equal("9783551762009", doc.SelectSingleNode("/manga-home-editor/buch/isbn13").InnerText);
             Assert.Equal("11-22-33", doc.SelectSingleNode("/manga-home-editor/ids/inhaber").InnerText);
+            Assert.Equal("Egmont Manga & Anime", doc.SelectSingleNode("/manga-home-editor/buch/verlag").InnerText);
         }
 
         [Fact]
