@@ -22,11 +22,11 @@ namespace MWDB_com
                 // die Datei Existirt es wird damit gearbeitet
                 XmlDocument doc = new XmlDocument();
                 doc.Load("inhaber.xml");
-                XmlElement engeborn = doc.DocumentElement;
+                XmlElement wurzel = doc.DocumentElement;
 
-                foreach(XmlNode indye in engeborn.ChildNodes){
+                foreach(XmlNode datenKnoten in wurzel.ChildNodes){
                     Console.WriteLine("ihre Inhaber ID ist:");
-                    Console.WriteLine(indye.Attributes["id"].InnerText);
+                    Console.WriteLine(datenKnoten.Attributes["id"].InnerText);
                 }
             }
             else
@@ -38,11 +38,11 @@ namespace MWDB_com
                 int idNummerIn = zufall.Next();
                 int idNummerInR1 = zufall.Next();
                 int idNummerInR2 = zufall.Next();
-                using (StreamWriter spc = File.CreateText("inhaber.xml"))
+                using (StreamWriter inhaberDatei = File.CreateText("inhaber.xml"))
                 {
-                    spc.WriteLine("<inhaber_id>");
-                    spc.WriteLine("\t<Daten id=\"{0}-{1}-{2}\"/>", idNummerIn, idNummerInR1, idNummerInR2);
-                    spc.WriteLine("</inhaber_id>");
+                    inhaberDatei.WriteLine("<inhaber_id>");
+                    inhaberDatei.WriteLine("\t<Daten id=\"{0}-{1}-{2}\"/>", idNummerIn, idNummerInR1, idNummerInR2);
+                    inhaberDatei.WriteLine("</inhaber_id>");
                 }
 
                 Console.WriteLine("Ihre Inhaber ID ist: {0}-{1}-{2}", idNummerIn, idNummerInR1, idNummerInR2);
