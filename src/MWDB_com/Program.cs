@@ -66,10 +66,6 @@ namespace MWDB_com
             int hsysqr = zufall.Next();
 
             Version env = Environment.Version;
-
-            int xencode_ver_major = ((env.Major) - 3);
-            int xencode_ver_minor = (env.Minor);
-            int xencode_ver_revision = (env.Revision);
             // Version wird vom .Net Framework erfragt damit das Output "leben" hat ;)
 
             Console.WriteLine("Exten ID (bei Eigen DB Auflagen):");
@@ -131,7 +127,7 @@ namespace MWDB_com
                 using (StreamWriter ausgabe = File.CreateText(dateiNameWasSoll))
                 {
                     ausgabe.WriteLine("<manga-home-editor>\n\t<prog>");
-                    ausgabe.WriteLine("\t\t<ver>{0}.{1}.{2}-COM</ver>", xencode_ver_major, xencode_ver_minor, xencode_ver_revision);
+                    ausgabe.WriteLine("\t\t<ver>{0}.{1}.{2}-COM</ver>", env.Major - 3, env.Minor, env.Revision);
                     ausgabe.WriteLine("\t\t<struktur>0.1</struktur>");
                     ausgabe.WriteLine("\t</prog>\n\t<ids>");
                     ausgabe.WriteLine("\t\t<hsysqr>{0}</hsysqr>", hsysqr);
